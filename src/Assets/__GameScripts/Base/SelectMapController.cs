@@ -90,7 +90,8 @@ public class SelectMapController : MonoBehaviour {
 		}
 	}
 	private void showExitPopUp(){
-		
+		AndroidDialog dialog = AndroidDialog.Create("Exit", "Do you want to exit the game?");
+		dialog.ActionComplete += onDialogClose;
 	}
 	void Update() {
 		txtGem.text = SaveLocalGame._gemGame + string.Empty;

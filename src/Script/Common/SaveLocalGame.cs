@@ -1,0 +1,89 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class SaveLocalGame : MonoBehaviour
+{
+    #region Variables
+
+    const string save = "SaveData.txt?tag=";
+    // hero levels by Tower.type; 0 is not owned: heroes 5, 7 and 10 are sold in the shop
+    static readonly int[] newTowerLevel = { 1, 1, 1, 1, 1, 0, 1, 0, 1, 1, 0, 1, 1 };
+
+    public static int _goldGame;
+    public static int _gemGame;
+    public static int[] arrStarEasy = new int[60];
+    public static int[] arrTowerLevel = (int[])newTowerLevel.Clone();
+    public static int[] arrMissionComplete = new int[20];
+    public static List<int> arrEndlessMission = new List<int>();
+    public static bool isPur;
+    public static bool isPurCom;
+    public static bool issda;
+
+    #endregion
+
+    #region Methods
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+        if (ES2.Exists(save + "gold"))
+        {
+            _goldGame = ES2.Load<int>(save + "gold");
+            _gemGame = ES2.Load<int>(save + "gems");
+            arrStarEasy = ES2.Load<int[]>(save + "arrStarEasy");
+            SelectMapController.arrStarHard = ES2.Load<int[]>(save + "arrStarHard");
+            SelectMapController.levelUnlock = ES2.Load<int>(save + "levelUnlock");
+            SelectMapController.levelUnlockHard = ES2.Load<int>(save + "levelUnlockHard");
+            arrTowerLevel = ES2.Load<int[]>(save + "arrTowerLevel");
+            arrMissionComplete = ES2.Load<int[]>(save + "arrMissionComplete");
+            arrEndlessMission = ES2.Load<List<int>>(save + "arrEndlessMission");
+            isPur = ES2.Load<bool>(save + "isPur");
+            isPurCom = ES2.Load<bool>(save + "isPurCom");
+            issda = ES2.Load<bool>(save + "issda");
+        }
+        else
+        {
+            NewPlayer();
+        }
+        // GamePlayManager reads the rate flag on every win
+        if (!ES2.Exists(save + "rate"))
+        {
+            ES2.Save(0, save + "rate");
+        }
+    }
+
+    // the progress of a player who has not played yet
+    public static void NewPlayer()
+    {
+        _goldGame = 0;
+        _gemGame = 0;
+        arrStarEasy = new int[60];
+        SelectMapController.arrStarHard = new int[61];
+        SelectMapController.levelUnlock = 1;
+        SelectMapController.levelUnlockHard = 1;
+        arrTowerLevel = (int[])newTowerLevel.Clone();
+        arrMissionComplete = new int[20];
+        arrEndlessMission = new List<int>();
+        isPur = false;
+        isPurCom = false;
+        issda = false;
+    }
+
+    public void saveGame()
+    {
+        ES2.Save(_goldGame, save + "gold");
+        ES2.Save(_gemGame, save + "gems");
+        ES2.Save(arrStarEasy, save + "arrStarEasy");
+        ES2.Save(SelectMapController.arrStarHard, save + "arrStarHard");
+        ES2.Save(SelectMapController.levelUnlock, save + "levelUnlock");
+        ES2.Save(SelectMapController.levelUnlockHard, save + "levelUnlockHard");
+        ES2.Save(arrTowerLevel, save + "arrTowerLevel");
+        ES2.Save(arrMissionComplete, save + "arrMissionComplete");
+        ES2.Save(arrEndlessMission, save + "arrEndlessMission");
+        ES2.Save(isPur, save + "isPur");
+        ES2.Save(isPurCom, save + "isPurCom");
+        ES2.Save(issda, save + "issda");
+    }
+
+    #endregion
+}
