@@ -5,7 +5,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game as the program does, on a new save folder, with the statics a new process would have.
+// Starts the game as the program does, on a new save folder, with the statics a new process would have,
+// and plays it through the host's typed commands.
 public abstract class Play : IDisposable
 {
     protected readonly string saveFolder = Path.Combine(Path.GetTempPath(), "monsterland-" + Guid.NewGuid().ToString("N"));
@@ -23,6 +24,7 @@ public abstract class Play : IDisposable
         SelectMapController.arrSelectHeroes = new int[14];
         SelectMapController.isHard = false;
         SelectMapController.levelSelected = 0;
+        GamePlayManager.isSound = true;
         host = new Host(saveFolder);
     }
 
@@ -35,6 +37,42 @@ public abstract class Play : IDisposable
         }
         Assert.Empty(Engine.Errors);
         return screen;
+    }
+
+    protected string OpenMap()
+    {
+        return Do("wait 1", "tap");
+    }
+
+    // From the level map: a stage, its heroes, Play.
+    protected string PlayLevel(int level, params int[] heroes)
+    {
+        if (SelectMapController.levelUnlock < level)
+        {
+            SelectMapController.levelUnlock = level;
+        }
+        Do("wait 0.1", "tap Stage" + level, "tap Next");
+        foreach (int hero in heroes)
+        {
+            Do("tap Hero" + hero);
+        }
+        return Do("tap Play");
+    }
+
+    protected static GamePlayManager Game
+    {
+        get { return GameObject.Find("GamePlayManager").GetComponent<GamePlayManager>(); }
+    }
+
+    // Runs the battle until a monster walks, and returns it.
+    protected Enemy FirstMonster()
+    {
+        for (int i = 0; i < 300 && GamePlayManager.arrEnemies.Count == 0; i++)
+        {
+            Engine.Step(Engine.FrameStep);
+        }
+        Engine.Step(Engine.FrameStep);
+        return GamePlayManager.arrEnemies[0].GetComponent<Enemy>();
     }
 
     public void Dispose()
