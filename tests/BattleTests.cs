@@ -106,8 +106,6 @@ public class BattleTests : Play
         Assert.Contains("[Stage1] ***", map);
         Assert.Contains("[Stage2]", map);
         Start();
-        SaveLocalGame.NewPlayer();
-        host = new Host(saveFolder);
         string again = OpenMap();
         Assert.Contains("Gold=300", again);
         Assert.Contains("[Stage1] ***", again);
