@@ -117,11 +117,12 @@ public class BattleTests : Play
     public void TheLevelIsLostWhenTheBaseFalls()
     {
         OpenMap();
-        PlayLevel(1, 1);
-        FirstMonster();
-        Game.health = 1;
-        string lost = Do("wait 35");
+        PlayLevel(16, 1);
+        Assert.DoesNotContain("LoseTitle", Do("wait 40"));
+        Assert.True(Game.health < 10);
+        string lost = Do("wait 80");
         Assert.Contains("LoseTitle=Defeat", lost);
+        Assert.Contains("MainTower~lose 2 hp=0", lost);
         Assert.True(GamePlayManager.isGameOver);
         Assert.Contains("GameOverTitle=Game over", Do("tap GiveUp"));
         Assert.StartsWith("== SelectLevel ==", Do("tap BackToMap"));

@@ -67,13 +67,6 @@ namespace UnityEngine
             return copy;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            GameObject copy = Engine.Instantiate((GameObject)original);
-            Engine.Activate(copy);
-            return copy;
-        }
-
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj is Component c ? c.gameObject : (GameObject)obj;
@@ -91,10 +84,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -109,11 +98,6 @@ namespace UnityEngine
             {
                 Engine.Register(this);
             }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -255,11 +239,6 @@ namespace UnityEngine
         public bool CompareTag(string value)
         {
             return owner.CompareTag(value);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            owner.SendMessage(methodName);
         }
     }
 
