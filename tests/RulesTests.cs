@@ -10,8 +10,8 @@ public class RulesTests : Play
     {
         MapLevel map = new MapLevel();
         CSVReader.getInforMap("100502", map);
-        Assert.Equal(new[] { "100502", "name_05", "1", "250", "7", "1", "120", "40051", "des_05" },
-            new[] { map.id, map.textMap, map.Type, map.startGold, map.myHP, map.Type, map.mapTime, map.heroesIcon, map.desMap });
+        Assert.Equal(new[] { "100502", "name_05", "2", "250", "7", "1", "120", "40051", "des_05" },
+            new[] { map.id, map.textMap, map.mapType, map.startGold, map.myHP, map.Type, map.mapTime, map.heroesIcon, map.desMap });
         Assert.Equal("Green Forest 5", XMLReader.GetContentText(map.textMap));
         Assert.Throws<KeyNotFoundException>(() => CSVReader.getInforMap("106101", map));
     }

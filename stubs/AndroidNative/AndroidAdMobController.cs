@@ -36,15 +36,11 @@ public class GoogleMobileAdBanner
     // Never called: the banner never loads.
     public Action<GoogleMobileAdBanner> OnLoadedAction;
 
-    public bool Visible { get; private set; }
-
     public void Show()
     {
-        Visible = true;
     }
 
     public void Hide()
     {
-        Visible = false;
     }
 }
