@@ -140,18 +140,33 @@ public class RulesTests : Play
     }
 
     [Fact]
-    public void ASkillThatTouchesAMonsterHurtsItAndSlowsIt()
+    public void ASkillThatTouchesAMonsterHurtsItAndSlowsOrStunsAndBurnsIt()
     {
         OpenMap();
         PlayLevel(1, 2);
         Enemy monster = FirstMonster();
-        GameObject arrow = (GameObject)Object.Instantiate(GameObject.Find("TowerManager").GetComponent<TowerManager>().towers[1].GetComponent<Tower>().effectSkill,
-            monster.transform.position, Quaternion.identity);
-        arrow.GetComponent<Skill>().mDamage = 40f;
-        arrow.GetComponent<Skill>().hasSlow = true;
+        GameObject prefab = GameObject.Find("TowerManager").GetComponent<TowerManager>().towers[1].GetComponent<Tower>().effectSkill;
+        Skill Hit(bool slow)
+        {
+            Skill skill = ((GameObject)Object.Instantiate(prefab, monster.transform.position, Quaternion.identity)).GetComponent<Skill>();
+            skill.mDamage = 40f;
+            skill.hasSlow = slow;
+            skill.hasStun = !slow;
+            skill.hasBurning = !slow;
+            return skill;
+        }
+        Hit(true);
         float x = monster.transform.position.x;
         Engine.Run(1f);
         Assert.Equal(40f, monster.hp);
         Assert.InRange(monster.transform.position.x - x, 15f, 22f);
+
+        Engine.Run(2f);
+        Hit(false);
+        Engine.Step(Engine.FrameStep);
+        x = monster.transform.position.x;
+        Engine.Run(0.8f);
+        Assert.Equal(x, monster.transform.position.x);
+        Assert.InRange(monster.hp, 17f, 18f);
     }
 }
