@@ -1,12 +1,9 @@
-// Stand-in for 2D Toolkit's tk2dSpriteAnimator: there are no frames to show; it only remembers that it plays.
+// Stand-in for 2D Toolkit's tk2dSpriteAnimator: the renderer is plain, so there are no frames to play.
 using UnityEngine;
 
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-    public bool Playing { get; private set; }
-
     public void Play()
     {
-        Playing = true;
     }
 }
