@@ -105,7 +105,9 @@ public class BattleTests : Play
         string map = Do("tap Next");
         Assert.Contains("[Stage1] ***", map);
         Assert.Contains("[Stage2]", map);
+        Do("key escape", "wait 0.5", "tap YES");
         Start();
+        Assert.Equal(1, SaveLocalGame.arrMissionComplete[0]);
         string again = OpenMap();
         Assert.Contains("Gold=300", again);
         Assert.Contains("[Stage1] ***", again);

@@ -13,7 +13,7 @@ namespace UnityEngine
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         public static readonly List<string> Errors = new List<string>();
         public static string CurrentScene { get; private set; }
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; private set; }
 
         internal static bool loading;
         internal static string pendingLevel;
@@ -91,20 +91,7 @@ namespace UnityEngine
                 }
             }
 
-            List<Behaviour> live = new List<Behaviour>();
-            foreach (GameObject go in scene.ToArray())
-            {
-                if (!go.destroyed && go.activeInHierarchy)
-                {
-                    foreach (Component c in go.components.ToArray())
-                    {
-                        if (c is Behaviour b && b.enabled)
-                        {
-                            live.Add(b);
-                        }
-                    }
-                }
-            }
+            List<Behaviour> live = Live();
             foreach (Behaviour b in live)
             {
                 if (!b.started && Running(b))
@@ -132,6 +119,35 @@ namespace UnityEngine
                 pendingLevel = null;
                 Load(next);
             }
+        }
+
+        // Application.Quit: Unity sends OnApplicationQuit to the active scripts before the program ends.
+        internal static void Quit()
+        {
+            foreach (Behaviour b in Live())
+            {
+                Call(b, "OnApplicationQuit", null);
+            }
+            QuitRequested = true;
+        }
+
+        static List<Behaviour> Live()
+        {
+            List<Behaviour> live = new List<Behaviour>();
+            foreach (GameObject go in scene.ToArray())
+            {
+                if (!go.destroyed && go.activeInHierarchy)
+                {
+                    foreach (Component c in go.components.ToArray())
+                    {
+                        if (c is Behaviour b && b.enabled)
+                        {
+                            live.Add(b);
+                        }
+                    }
+                }
+            }
+            return live;
         }
 
         public static void Reset()

@@ -62,7 +62,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            Engine.QuitRequested = true;
+            Engine.Quit();
         }
 
         // No browser here: the address is only logged.

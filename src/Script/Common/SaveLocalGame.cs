@@ -69,6 +69,12 @@ public class SaveLocalGame : MonoBehaviour
         issda = false;
     }
 
+    // Unity sends it before the program ends: what was won since the level map opened is kept
+    void OnApplicationQuit()
+    {
+        saveGame();
+    }
+
     public void saveGame()
     {
         ES2.Save(_goldGame, save + "gold");
