@@ -245,7 +245,7 @@ public partial class Host
         propMap.GoldInceament = (GameObject)Resources.Load("Effect/GoldIncrease");
         propMap.heroesInvisible = (i + 1) % 5 == 0 ? hiddenHero : null;
         prop.AddComponent<tk2dSprite>().spriteName = "prop_" + propMap.type;
-        prop.AddComponent<MeshRenderer>().bounds = new Bounds(prop.transform.position, new Vector3(80f, 80f, 0f));
+        prop.AddComponent<MeshRenderer>().bounds = new Bounds { size = new Vector3(80f, 80f, 0f) };
         prop.AddComponent<BoxCollider2D>().size = new Vector3(60f, 60f, 0f);
         Make("BG", map, 0f, 0f).tag = "BG";
         return Asset(map);

@@ -10,6 +10,7 @@ public partial class Host
 {
     public const float TapTime = 0.1f;
     static readonly string[] ScreenTags = { "Build", "Tower", "Props", "Enemy", "BG" };
+    int shownErrors;
 
     // A fresh start of the program: the world is cleared, progress is read from saveFolder, the game opens at "Loading".
     public Host(string saveFolder)
@@ -136,11 +137,10 @@ public partial class Host
         {
             screen.Append("music: " + AudioController.Music + "\n");
         }
-        foreach (string error in Engine.Errors)
+        for (; shownErrors < Engine.Errors.Count; shownErrors++)
         {
-            screen.Append("error: " + error.Split('\n')[0].Trim() + "\n");
+            screen.Append("error: " + Engine.Errors[shownErrors].Split('\n')[0].Trim() + "\n");
         }
-        Engine.Errors.Clear();
         return screen.ToString();
     }
 
@@ -226,7 +226,7 @@ public partial class Host
             {
                 line += " ~" + skeleton.AnimationName;
             }
-            if (child.name.StartsWith("iconUpgrade") && child.gameObject.activeSelf)
+            if (child.gameObject.name.StartsWith("iconUpgrade") && child.gameObject.activeSelf)
             {
                 line += " (can upgrade)";
             }

@@ -33,7 +33,7 @@ public class LevelMapTests : Play
         SelectMapController.levelUnlock = 60;
         string info = Do("wait 0.1", "tap Stage4");
         Assert.Contains("MapName=Green Forest 4", info);
-        Assert.Contains("MapDescription=" + XMLReader.GetContentText("des_04"), info);
+        Assert.Contains("MapDescription=Hold the road: stop 2 waves of monsters before they reach the base.", info);
         Assert.Contains("GameType=Standand", info);
         Assert.Contains("HeroName=Mirana", info);
         Assert.Contains("BannedHero=NeverMore", info);

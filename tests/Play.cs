@@ -17,10 +17,13 @@ public abstract class Play : IDisposable
         Start();
     }
 
-    // A new start of the program over the same save folder.
+    // A new start of the program over the same save folder, once the game has raised no error.
     protected void Start()
     {
-        SaveLocalGame.NewPlayer();
+        if (host != null)
+        {
+            Assert.Empty(Engine.Errors);
+        }
         SelectMapController.arrSelectHeroes = new int[14];
         SelectMapController.isHard = false;
         SelectMapController.levelSelected = 0;
@@ -81,5 +84,6 @@ public abstract class Play : IDisposable
         {
             Directory.Delete(saveFolder, true);
         }
+        Assert.Empty(Engine.Errors);
     }
 }

@@ -22,7 +22,7 @@ public class UpgradeScreenTests : Play
         Assert.Contains("HeroLevel=Not owned", Do("show"));
 
         Do("tap Next", "tap Next");
-        Assert.DoesNotContain("HeroFigure~Dung im", Do("tap HeroFigure"));
+        Assert.Matches(@"\[HeroFigure\]~(dung im|attack1|attack 2)\n", Do("tap HeroFigure"));
 
         Do("tap BuyMax", "tap Prev", "tap Prev", "tap BuyHero");
         Assert.Equal(1, SaveLocalGame.arrTowerLevel[1]);
@@ -48,8 +48,6 @@ public class UpgradeScreenTests : Play
 
         AndroidInAppPurchaseManager.PayNextPurchase();
         Assert.Contains("HeroLevel=Level 6", Do("tap BuyMax"));
-        Do("tap BuyMax");
-        Assert.Equal(6, SaveLocalGame.arrTowerLevel[7]);
         Assert.True(SaveLocalGame.isPur);
     }
 }

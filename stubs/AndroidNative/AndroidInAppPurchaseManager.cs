@@ -26,25 +26,25 @@ public class AndroidInAppPurchaseManager
 
     public void loadStore()
     {
-        ActionBillingSetupFinished?.Invoke(new BillingResult(false, null, "No billing service"));
+        ActionBillingSetupFinished?.Invoke(new BillingResult(false, null));
     }
 
     public void retrieveProducDetails()
     {
-        ActionRetrieveProducsFinished?.Invoke(new BillingResult(false, null, "No billing service"));
+        ActionRetrieveProducsFinished?.Invoke(new BillingResult(false, null));
     }
 
     public void purchase(string sku)
     {
         if (!payNext)
         {
-            ActionProductPurchased?.Invoke(new BillingResult(false, null, "Not paid"));
+            ActionProductPurchased?.Invoke(new BillingResult(false, null));
             return;
         }
         payNext = false;
         GooglePurchaseTemplate bought = new GooglePurchaseTemplate { SKU = sku };
         inventory.Purchases[sku] = bought;
-        ActionProductPurchased?.Invoke(new BillingResult(true, bought, "Paid"));
+        ActionProductPurchased?.Invoke(new BillingResult(true, bought));
     }
 
     public void Consume(string sku)
@@ -53,11 +53,11 @@ public class AndroidInAppPurchaseManager
         if (inventory.Purchases.TryGetValue(sku, out bought))
         {
             inventory.Purchases.Remove(sku);
-            ActionProductConsumed?.Invoke(new BillingResult(true, bought, "Consumed"));
+            ActionProductConsumed?.Invoke(new BillingResult(true, bought));
         }
         else
         {
-            ActionProductConsumed?.Invoke(new BillingResult(false, null, "Not purchased"));
+            ActionProductConsumed?.Invoke(new BillingResult(false, null));
         }
     }
 
@@ -87,13 +87,11 @@ public class BillingResult
 {
     public bool isSuccess;
     public GooglePurchaseTemplate purchase;
-    public string message;
 
-    public BillingResult(bool isSuccess, GooglePurchaseTemplate purchase, string message)
+    public BillingResult(bool isSuccess, GooglePurchaseTemplate purchase)
     {
         this.isSuccess = isSuccess;
         this.purchase = purchase;
-        this.message = message;
     }
 }
 
@@ -104,6 +102,5 @@ public class GooglePurchaseTemplate
 
 public class GoogleProductTemplate
 {
-    public string SKU;
     public string price;
 }

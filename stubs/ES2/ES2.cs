@@ -7,13 +7,13 @@ using System.Linq;
 
 public static class ES2
 {
-    // Stand-in only: the folder of the save files (the host and the tests set it).
-    public static string saveFolder = Path.Combine(Directory.GetCurrentDirectory(), "save");
+    // Stand-in only: the folder of the save files (the host sets it).
+    public static string saveFolder;
 
     public static void Save<T>(T value, string identifier)
     {
         string file;
-        string tag = Split(identifier, out file) ?? throw new ArgumentException("ES2: no ?tag= in " + identifier);
+        string tag = Split(identifier, out file);
         Dictionary<string, string> tags = Read(file);
         tags[tag] = Format(value);
         Directory.CreateDirectory(saveFolder);
@@ -23,37 +23,23 @@ public static class ES2
     public static T Load<T>(string identifier)
     {
         string file;
-        string tag = Split(identifier, out file) ?? throw new ArgumentException("ES2: no ?tag= in " + identifier);
-        string text;
-        if (!Read(file).TryGetValue(tag, out text))
-        {
-            throw new KeyNotFoundException("ES2: no tag '" + tag + "' in " + file);
-        }
-        return (T)Parse(text, typeof(T));
+        string tag = Split(identifier, out file);
+        return (T)Parse(Read(file)[tag], typeof(T));
     }
 
     public static bool Exists(string identifier)
     {
         string file;
         string tag = Split(identifier, out file);
-        if (tag == null)
-        {
-            return File.Exists(file);
-        }
         return Read(file).ContainsKey(tag);
     }
 
-    // "file?tag=name" gives the file's path and the tag name (null without a tag).
+    // "file?tag=name" gives the file's path and the tag name.
     private static string Split(string identifier, out string file)
     {
-        int query = identifier.IndexOf('?');
-        file = Path.Combine(saveFolder, query < 0 ? identifier : identifier.Substring(0, query));
-        if (query < 0)
-        {
-            return null;
-        }
-        string tag = identifier.Substring(query + 1);
-        return tag.StartsWith("tag=") ? tag.Substring(4) : tag;
+        int query = identifier.IndexOf("?tag=");
+        file = Path.Combine(saveFolder, identifier.Substring(0, query));
+        return identifier.Substring(query + 5);
     }
 
     private static Dictionary<string, string> Read(string file)

@@ -1,12 +1,9 @@
-// Stand-in for the Spine runtime's Skeleton: there are no bones; it remembers the flip and the skin.
+// Stand-in for the Spine runtime's Skeleton: there are no bones; it remembers the flip.
 namespace Spine
 {
     public class Skeleton
     {
         public bool FlipX;
-
-        // Stand-in only: the skin last set.
-        public string Skin;
 
         public void SetToSetupPose()
         {
@@ -14,7 +11,6 @@ namespace Spine
 
         public void SetSkin(string skinName)
         {
-            Skin = skinName;
         }
     }
 }

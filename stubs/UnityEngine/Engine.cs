@@ -152,13 +152,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in scene.ToArray())
-            {
-                if (!go.destroyed && go.transform.parent == null)
-                {
-                    DestroyNow(go);
-                }
-            }
+            DestroyRoots(true);
             scene.Clear();
             prefabs.Clear();
             invokes.Clear();
@@ -188,14 +182,7 @@ namespace UnityEngine
 
         static void Load(string sceneName)
         {
-            foreach (GameObject go in scene.ToArray())
-            {
-                if (!go.destroyed && go.transform.parent == null && !go.keep)
-                {
-                    DestroyNow(go);
-                }
-            }
-            scene.RemoveAll(go => go.destroyed);
+            DestroyRoots(false);
             operations.Clear();
             touching.Clear();
             CurrentScene = sceneName;
@@ -212,17 +199,21 @@ namespace UnityEngine
             }
             foreach (GameObject go in scene.GetRange(first, scene.Count - first))
             {
-                if (go.inScene && go.activeInHierarchy)
+                Activate(go);
+            }
+        }
+
+        // The root objects with their trees: all of them, or those that a scene load takes (not DontDestroyOnLoad).
+        static void DestroyRoots(bool all)
+        {
+            foreach (GameObject go in scene.ToArray())
+            {
+                if (!go.destroyed && go.transform.parent == null && (all || !go.keep))
                 {
-                    foreach (Component c in go.components.ToArray())
-                    {
-                        if (c is Behaviour b)
-                        {
-                            Activate(b);
-                        }
-                    }
+                    DestroyNow(go);
                 }
             }
+            scene.RemoveAll(go => go.destroyed);
         }
 
         internal static void Register(GameObject go)
@@ -555,8 +546,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly
-                        && CopyValue(f.FieldType, f.GetValue(source), map, out object value))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && CopyValue(f.FieldType, f.GetValue(source), map, out object value))
                     {
                         f.SetValue(copy, value);
                     }

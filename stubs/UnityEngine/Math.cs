@@ -25,7 +25,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
         public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -141,13 +140,7 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center, size;
-
-        public Bounds(Vector3 center, Vector3 size)
-        {
-            this.center = center;
-            this.size = size;
-        }
+        public Vector3 size;
     }
 
     public static class Mathf
@@ -179,11 +172,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : rng.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)rng.NextDouble() * (max - min);
         }
 
         public static float value

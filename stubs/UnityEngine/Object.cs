@@ -8,13 +8,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
-
-        public virtual string name
-        {
-            get { return objectName; }
-            set { objectName = value; }
-        }
+        public string name { get; set; }
 
         // A destroyed object equals null, as the scripts rely on (`target != null` after a monster dies).
         public static bool operator ==(Object a, Object b)
@@ -217,18 +211,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return owner.transform; }
-        }
-
-        public override string name
-        {
-            get { return owner.name; }
-            set { owner.name = value; }
-        }
-
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
         }
 
         public T GetComponent<T>()

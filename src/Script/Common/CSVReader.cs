@@ -30,12 +30,7 @@ public static class CSVReader
             }
             tables[name] = table;
         }
-        List<string[]> rows = table.FindAll(row => row[column] == value);
-        if (rows.Count == 0)
-        {
-            throw new KeyNotFoundException("Data/" + name + " has no row with " + value);
-        }
-        return rows;
+        return table.FindAll(row => row[column] == value);
     }
 
     static float Number(string text)

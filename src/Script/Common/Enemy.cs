@@ -15,7 +15,6 @@ public class Enemy : MonoBehaviour
     int indexPath;
     float hpStart;
     float timeSlow, timeStun, timeBurn, timeBack;
-    bool isDead;
 
     public float hp
     {
@@ -40,7 +39,7 @@ public class Enemy : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (isDead || GamePlayManager.isStop || GamePlayManager.isGameOver)
+        if (GamePlayManager.isStop || GamePlayManager.isGameOver)
         {
             return;
         }
@@ -109,7 +108,6 @@ public class Enemy : MonoBehaviour
 
     void Die()
     {
-        isDead = true;
         GamePlayManager.arrEnemies.Remove(gameObject);
         GamePlayManager.golds += gold;
         GameObject goldLoad = Resources.Load("Effect/GoldIncrease") as GameObject;
@@ -132,7 +130,6 @@ public class Enemy : MonoBehaviour
 
     void ReachBase()
     {
-        isDead = true;
         GamePlayManager.arrEnemies.Remove(gameObject);
         GamePlayManager gamePlay = GameObject.Find("GamePlayManager").GetComponent<GamePlayManager>();
         gamePlay.health--;

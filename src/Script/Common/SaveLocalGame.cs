@@ -6,15 +6,13 @@ public class SaveLocalGame : MonoBehaviour
     #region Variables
 
     const string save = "SaveData.txt?tag=";
-    // hero levels by Tower.type; 0 is not owned: heroes 5, 7 and 10 are sold in the shop
-    static readonly int[] newTowerLevel = { 1, 1, 1, 1, 1, 0, 1, 0, 1, 1, 0, 1, 1 };
 
     public static int _goldGame;
     public static int _gemGame;
-    public static int[] arrStarEasy = new int[60];
-    public static int[] arrTowerLevel = (int[])newTowerLevel.Clone();
-    public static int[] arrMissionComplete = new int[20];
-    public static List<int> arrEndlessMission = new List<int>();
+    public static int[] arrStarEasy;
+    public static int[] arrTowerLevel;
+    public static int[] arrMissionComplete;
+    public static List<int> arrEndlessMission;
     public static bool isPur;
     public static bool isPurCom;
     public static bool issda;
@@ -53,7 +51,7 @@ public class SaveLocalGame : MonoBehaviour
     }
 
     // the progress of a player who has not played yet
-    public static void NewPlayer()
+    static void NewPlayer()
     {
         _goldGame = 0;
         _gemGame = 0;
@@ -61,7 +59,9 @@ public class SaveLocalGame : MonoBehaviour
         SelectMapController.arrStarHard = new int[61];
         SelectMapController.levelUnlock = 1;
         SelectMapController.levelUnlockHard = 1;
-        arrTowerLevel = (int[])newTowerLevel.Clone();
+        // hero levels in the shop's numbering (ShopController.UnlockProducts: 7 Lina, 5 Windrunner, 10 Enchantress);
+        // 0 is not owned: those three are sold in the shop
+        arrTowerLevel = new int[] { 1, 1, 1, 1, 1, 0, 1, 0, 1, 1, 0, 1, 1 };
         arrMissionComplete = new int[20];
         arrEndlessMission = new List<int>();
         isPur = false;
