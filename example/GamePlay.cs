@@ -185,6 +185,12 @@ public partial class Host
         tower.effect1 = SkillPrefab(name + "Attack", Hits[type].attack, false, null, marks);
         tower.effectSkill = SkillPrefab(name + "Skill", Hits[type].skill, Hits[type].skillFlies, type == 0 ? "DestroyAndDamage" : null, marks);
         tower.arrowBaiHu = SkillPrefab(name + "Arrow", Hits[type].arrow, Hits[type].arrowFlies, null, marks);
+        if (type == 9)
+        {
+            // NVM's attack: its clip turns the box on at "attack" and ends it when "animation" completes (Skill.Start)
+            Skeleton(tower.arrowBaiHu, "animation", false);
+            tower.arrowBaiHu.GetComponent<BoxCollider2D>().enabled = false;
+        }
         tower.particleBaiHu = SkillPrefab(name + "Particle", 0f, false, null, marks);
         return Asset(go);
     }

@@ -105,7 +105,7 @@ public partial class Host
             }
             if (go.GetComponent<Enemy>() != null)
             {
-                monsters.Add(Name(go));
+                monsters.Add(Name(go) + Marks(go));
             }
             else if (go.GetComponent<Stage>() != null && !Touchable(go))
             {
@@ -234,6 +234,20 @@ public partial class Host
         return line;
     }
 
+    // What skills left on a monster (Skill.cs parents its explosion, frost, fire and stun marks to it): "+Frezze".
+    static string Marks(GameObject monster)
+    {
+        string marks = string.Empty;
+        foreach (Transform child in monster.transform)
+        {
+            if (child.gameObject.activeSelf)
+            {
+                marks += "+" + Name(child.gameObject);
+            }
+        }
+        return marks;
+    }
+
     static string Tally(List<string> names)
     {
         if (names.Count == 0)
@@ -253,12 +267,26 @@ public partial class Host
         return " (" + string.Join(", ", parts) + ")";
     }
 
-    // The first active object of that name (a copy's "(Clone)" may be left out) that a finger can reach.
+    // The first active object of that name (a copy's "(Clone)" may be left out) that a finger can reach;
+    // on a build spot, the hero standing there is in front and takes the touch.
     static GameObject FindTouchable(string name)
     {
         foreach (GameObject go in Engine.SceneObjects)
         {
             if (go.activeInHierarchy && (go.name == name || Name(go) == name) && Touchable(go))
+            {
+                return go.CompareTag("Build") ? HeroOn(go) ?? go : go;
+            }
+        }
+        return null;
+    }
+
+    // TowerManager builds a hero 20 to 30 below the spot's centre.
+    static GameObject HeroOn(GameObject spot)
+    {
+        foreach (GameObject go in Engine.SceneObjects)
+        {
+            if (go.activeInHierarchy && go.CompareTag("Tower") && Vector3.Distance(go.transform.position, spot.transform.position) < 40f)
             {
                 return go;
             }

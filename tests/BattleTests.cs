@@ -54,7 +54,8 @@ public class BattleTests : Play
     {
         OpenMap();
         PlayLevel(1, 1);
-        string panel = Do("tap Build2", "tap Buy1", "tap Jiansheng");
+        string panel = Do("tap Build2", "tap Buy1", "tap Build2");
+        Assert.Contains("Gold=200", panel);
         Assert.Contains("UpgradePrice=150", panel);
         Assert.Contains("SellPrice=60", panel);
         string upgraded = Do("tap UpgradeTower");

@@ -77,12 +77,22 @@ public class RulesTests : Play
     }
 
     [Fact]
-    public void ASkillThatTouchesAMonsterHurtsItAndSlowsOrStunsAndBurnsIt()
+    public void ASkillThatTouchesAMonsterHurtsItAndSlowsOrStunsAndBurnsItAndNvmsHurtsAtItsAttackEvent()
     {
         OpenMap();
         PlayLevel(1, 2);
         Enemy monster = FirstMonster();
-        GameObject prefab = GameObject.Find("TowerManager").GetComponent<TowerManager>().towers[1].GetComponent<Tower>().effectSkill;
+        GameObject[] towers = GameObject.Find("TowerManager").GetComponent<TowerManager>().towers;
+        GameObject nvm = (GameObject)Object.Instantiate(towers[8].GetComponent<Tower>().arrowBaiHu, monster.transform.position, Quaternion.identity);
+        nvm.GetComponent<Skill>().mDamage = 10f;
+        Engine.Run(0.4f);
+        Assert.Equal(60f, monster.hp);
+        Engine.Run(0.2f);
+        Assert.Equal(55f, monster.hp);
+        Engine.Run(0.5f);
+        Assert.True(nvm == null);
+
+        GameObject prefab = towers[1].GetComponent<Tower>().effectSkill;
         Skill Hit(bool slow)
         {
             Skill skill = ((GameObject)Object.Instantiate(prefab, monster.transform.position, Quaternion.identity)).GetComponent<Skill>();
@@ -95,7 +105,7 @@ public class RulesTests : Play
         Hit(true);
         float x = monster.transform.position.x;
         Engine.Run(1f);
-        Assert.Equal(40f, monster.hp);
+        Assert.Equal(35f, monster.hp);
         Assert.InRange(monster.transform.position.x - x, 15f, 22f);
 
         Engine.Run(2f);
@@ -104,6 +114,6 @@ public class RulesTests : Play
         x = monster.transform.position.x;
         Engine.Run(0.8f);
         Assert.Equal(x, monster.transform.position.x);
-        Assert.InRange(monster.hp, 17f, 18f);
+        Assert.InRange(monster.hp, 12f, 13f);
     }
 }
