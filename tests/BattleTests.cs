@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -143,7 +144,7 @@ public class BattleTests : Play
     }
 
     [Fact]
-    public void EndlessEndsWhenTheBaseFallsAndPaysByKills()
+    public void EndlessStartsItsWavesAgainAndEndsWhenTheBaseFallsAndPaysByKills()
     {
         SelectMapController.levelUnlock = 31;
         OpenMap();
@@ -151,6 +152,19 @@ public class BattleTests : Play
         FirstMonster().hp = 0;
         Do("wait 0.1");
         Assert.Equal(1, GamePlayManager.countMonsters);
+
+        // after the last wave the first comes again: every endless map's first wave starts with Monster1001
+        Game.health = 1000;
+        for (int i = 0; i < 3000 && GamePlayManager.countIndexEnless == 0; i++)
+        {
+            Engine.Step(Engine.FrameStep);
+        }
+        List<GameObject> walking = new List<GameObject>(GamePlayManager.arrEnemies);
+        for (int i = 0; i < 300 && GamePlayManager.arrEnemies.TrueForAll(walking.Contains); i++)
+        {
+            Engine.Step(Engine.FrameStep);
+        }
+        Assert.Equal("1001", GamePlayManager.arrEnemies.Find(monster => !walking.Contains(monster)).GetComponent<Enemy>().ID);
         Game.health = 1;
         string won = Do("wait 40");
         Assert.Contains("WinTitle=Victory", won);

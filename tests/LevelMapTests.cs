@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -94,27 +95,27 @@ public class LevelMapTests : Play
     }
 
     [Fact]
-    public void TheSlotMachineCosts10000GoldAndPaysWhereItStops()
+    public void TheSlotMachineCosts10000GoldAndPaysWhereItStopsAlsoWhenClosedMeanwhile()
     {
         OpenMap();
         Assert.Contains("[CloseShop]", Do("tap Slot", "tap Spin"));
 
         SaveLocalGame._goldGame = 10000;
-        int heroLevels = 0;
-        foreach (int level in SaveLocalGame.arrTowerLevel)
-        {
-            heroLevels += level;
-        }
+        int heroLevels = SaveLocalGame.arrTowerLevel.Sum();
+        bool Paid() => SaveLocalGame._goldGame > 0 || SaveLocalGame._gemGame > 0 || SaveLocalGame.arrTowerLevel.Sum() > heroLevels;
         Do("tap CloseShop", "tap Spin");
         Assert.Equal(0, SaveLocalGame._goldGame);
         Assert.Equal("nothing to tap named Spin\n", host.Do("tap Spin"));
         Do("wait 20");
-        foreach (int level in SaveLocalGame.arrTowerLevel)
-        {
-            heroLevels -= level;
-        }
-        Assert.True(SaveLocalGame._goldGame > 0 || SaveLocalGame._gemGame > 0 || heroLevels < 0);
+        Assert.True(Paid());
         Assert.Contains("[Spin]", Do("show"));
+
+        SaveLocalGame._goldGame = 10000;
+        SaveLocalGame._gemGame = 0;
+        heroLevels = SaveLocalGame.arrTowerLevel.Sum();
+        Do("tap Spin", "tap CloseSlot", "wait 20", "tap Slot");
+        Assert.Contains("[Spin]", Do("wait 1.5"));
+        Assert.True(Paid());
     }
 
     [Fact]

@@ -116,4 +116,25 @@ public class RulesTests : Play
         Assert.Equal(x, monster.transform.position.x);
         Assert.InRange(monster.hp, 12f, 13f);
     }
+
+    [Fact]
+    public void ShenniusSkillHitsHarderThanItsAttack()
+    {
+        OpenMap();
+        PlayLevel(1, 4);
+        Do("tap Build2", "tap Buy4");
+        Tower shenniu = GameObject.Find("Shenniu(Clone)").GetComponent<Tower>();
+        Skill Shot(string name)
+        {
+            for (int i = 0; i < 1000 && GameObject.Find(name) == null; i++)
+            {
+                Engine.Step(Engine.FrameStep);
+            }
+            return GameObject.Find(name).GetComponent<Skill>();
+        }
+        shenniu.skillPer = 0f;
+        Assert.Equal(shenniu.atkPower * 0.7f, Shot("ShenniuAttack(Clone)").mDamage);
+        shenniu.skillPer = 1f;
+        Assert.Equal(shenniu.atkPower * 1.5f * 0.7f, Shot("ShenniuSkill(Clone)").mDamage);
+    }
 }

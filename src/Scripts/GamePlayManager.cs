@@ -529,6 +529,7 @@ public class GamePlayManager : MonoBehaviour
                 else if (SelectMapController.isEndless || SelectMapController.isBoss)
                 {
                     wave = 0;
+                    GetContentWave();
                     Invoke("InstanceEnemy", 2f);
                     countIndexEnless++;
                 }
@@ -899,6 +900,8 @@ public class GamePlayManager : MonoBehaviour
 
         public void Damage()
         {
+            towerMain.GetComponent<SkeletonAnimation>().state.Complete -=
+            new Spine.AnimationState.CompleteDelegate(CompleteState);
             towerMain.GetComponent<SkeletonAnimation>().state.Complete +=
             new Spine.AnimationState.CompleteDelegate(CompleteState);
             towerMain.GetComponent<SkeletonAnimation>().skeleton.SetToSetupPose();

@@ -10,7 +10,7 @@ public class SlotMachineController : MonoBehaviour {
 	private int number;
 	public GameObject btnPlay;
 	public GameObject Shop;
-	private bool isComplete;
+	private bool isComplete = true;
 	// Use this for initialization
 	void Start () {
 	
@@ -29,6 +29,10 @@ public class SlotMachineController : MonoBehaviour {
 		}
 	}
 	void OnEnable(){
+		// closing the machine stops the reward wait: it starts again when the machine is opened
+		if(!isDraw && !isComplete){
+			StartCoroutine(DrawComplete());
+		}
 	}
 	void OnDisable(){
 	}

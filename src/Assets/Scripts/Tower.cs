@@ -1195,7 +1195,7 @@ public class Tower : MonoBehaviour {
 																		  Quaternion.AngleAxis (rotateZ, 
 																		               Vector3.forward));
 
-									skillShenniu.GetComponent<Skill> ().mDamage = mAtkPower * 0.7f;
+									skillShenniu.GetComponent<Skill> ().mDamage = mAtkPower * skillLocal.mDamagePer * 0.7f;
 									skillShenniu.GetComponent<Skill> ().hasStun = true;
 									Destroy (skillShenniu, 1.3f);
 								}
@@ -1204,7 +1204,7 @@ public class Tower : MonoBehaviour {
 								{
 									AudioController.Play ("shenniu_attack");
 									GameObject shenn = (GameObject)Instantiate (effect1, transform.position, transform.rotation);
-									shenn.GetComponent<Skill> ().mDamage = mAtkPower * skillLocal.mDamagePer * 0.7f;
+									shenn.GetComponent<Skill> ().mDamage = mAtkPower * 0.7f;
 									shenn.GetComponent<Skill> ().hasSlow = true;
 								}
 							}
@@ -1562,6 +1562,8 @@ public class Tower : MonoBehaviour {
 			} else {
 				countArrow = 0;
 			}
+		} else {
+			countArrow = 0;
 		}
 	}
 	public void DestroyThis()

@@ -5,7 +5,7 @@ using Spine;
 public class MenuLogo : MonoBehaviour
 {
 
-    void Start()
+    void OnEnable()
     {
         GetComponent<SkeletonAnimation>().state.Complete += CompleteSkill;
     }

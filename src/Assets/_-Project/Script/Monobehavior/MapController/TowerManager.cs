@@ -180,7 +180,7 @@ public class TowerManager : MonoBehaviour
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[3].GetComponent<Tower>().firstPrice;
 
-            GameObject newTower4 = (GameObject)Instantiate(towers[3], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 13, towers[3].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[3].transform.rotation);
+            GameObject newTower4 = (GameObject)Instantiate(towers[3], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 13, towers[3].transform.position.z + (posBuy.transform.position.y - 13) / 250), towers[3].transform.rotation);
 
 
         }
@@ -194,7 +194,7 @@ public class TowerManager : MonoBehaviour
             AudioController.Play("HeroBuild");
 
             GamePlayManager.golds = GamePlayManager.golds - towers[4].GetComponent<Tower>().firstPrice;
-            GameObject newTower5 = (GameObject)Instantiate(towers[4], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[4].transform.position.z + (posBuy.transform.position.y - 20) / 250), towers[4].transform.rotation);
+            GameObject newTower5 = (GameObject)Instantiate(towers[4], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[4].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[4].transform.rotation);
         }
     }
 
