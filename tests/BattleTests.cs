@@ -155,15 +155,9 @@ public class BattleTests : Play
 
         // after the last wave the first comes again: every endless map's first wave starts with Monster1001
         Game.health = 1000;
-        for (int i = 0; i < 3000 && GamePlayManager.countIndexEnless == 0; i++)
-        {
-            Engine.Step(Engine.FrameStep);
-        }
+        StepUntil(() => GamePlayManager.countIndexEnless > 0, 3000);
         List<GameObject> walking = new List<GameObject>(GamePlayManager.arrEnemies);
-        for (int i = 0; i < 300 && GamePlayManager.arrEnemies.TrueForAll(walking.Contains); i++)
-        {
-            Engine.Step(Engine.FrameStep);
-        }
+        StepUntil(() => !GamePlayManager.arrEnemies.TrueForAll(walking.Contains), 300);
         Assert.Equal("1001", GamePlayManager.arrEnemies.Find(monster => !walking.Contains(monster)).GetComponent<Enemy>().ID);
         Game.health = 1;
         string won = Do("wait 40");

@@ -67,13 +67,19 @@ public abstract class Play : IDisposable
         get { return GameObject.Find("GamePlayManager").GetComponent<GamePlayManager>(); }
     }
 
-    // Runs the battle until a monster walks, and returns it.
-    protected Enemy FirstMonster()
+    // Runs frames until done, for at most that many.
+    protected static void StepUntil(Func<bool> done, int frames)
     {
-        for (int i = 0; i < 300 && GamePlayManager.arrEnemies.Count == 0; i++)
+        for (int i = 0; i < frames && !done(); i++)
         {
             Engine.Step(Engine.FrameStep);
         }
+    }
+
+    // Runs the battle until a monster walks, and returns it.
+    protected Enemy FirstMonster()
+    {
+        StepUntil(() => GamePlayManager.arrEnemies.Count > 0, 300);
         Engine.Step(Engine.FrameStep);
         return GamePlayManager.arrEnemies[0].GetComponent<Enemy>();
     }

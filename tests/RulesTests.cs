@@ -126,10 +126,7 @@ public class RulesTests : Play
         Tower shenniu = GameObject.Find("Shenniu(Clone)").GetComponent<Tower>();
         Skill Shot(string name)
         {
-            for (int i = 0; i < 1000 && GameObject.Find(name) == null; i++)
-            {
-                Engine.Step(Engine.FrameStep);
-            }
+            StepUntil(() => GameObject.Find(name) != null, 1000);
             return GameObject.Find(name).GetComponent<Skill>();
         }
         shenniu.skillPer = 0f;
