@@ -542,8 +542,7 @@ public class GamePlayManager : MonoBehaviour
         private void SinhQuai()
         {
             AudioController.Play("MonsterOut");
-            GameObject o;
-            o = (GameObject)Instantiate(effectAppear, posFirst.position, effectAppear.transform.rotation);
+            GameObject o = (GameObject)Instantiate(effectAppear, posFirst.position, effectAppear.transform.rotation);
             o.GetComponent<EnemyEffectAppear>().ID = listEnemyInWave[currentCount];
             o.GetComponent<EnemyEffectAppear>().path = path;
             Invoke("InstanceEnemy", 1f);
@@ -751,8 +750,8 @@ public class GamePlayManager : MonoBehaviour
                 Rewards[0].GetComponent<tk2dSprite>().SetSprite("UI_Battle_BigSkill__zuanshi");
                 if (coutBoss < 30)
                 {
-                    valueRewards[0].text = ((coutBoss * 10 + countMonsters * 3)) + "";
-                    SaveLocalGame._goldGame += (coutBoss * 10 + countMonsters * 3);
+                    valueRewards[0].text = (coutBoss * 10 + countMonsters * 3) + "";
+                    SaveLocalGame._goldGame += coutBoss * 10 + countMonsters * 3;
                 }
                 else if (coutBoss < 100)
                 {
@@ -762,8 +761,8 @@ public class GamePlayManager : MonoBehaviour
                     valueRewards[1].text = randomReward + "";
                     SaveLocalGame._gemGame += randomReward;
 
-                    valueRewards[0].text = ((coutBoss * 20 + countMonsters * 5)) + "";
-					SaveLocalGame._goldGame += (coutBoss * 20 + countMonsters * 5);
+                    valueRewards[0].text = (coutBoss * 20 + countMonsters * 5) + "";
+					SaveLocalGame._goldGame += coutBoss * 20 + countMonsters * 5;
                 }
                 else if (coutBoss < 500)
                 {
@@ -773,8 +772,8 @@ public class GamePlayManager : MonoBehaviour
                     valueRewards[1].text = randomReward + "";
                     SaveLocalGame._gemGame += randomReward;
 
-                    valueRewards[0].text = ((coutBoss * 30 + countMonsters * 6)) + "";
-				    SaveLocalGame._goldGame += (coutBoss * 30 + countMonsters * 6);
+                    valueRewards[0].text = (coutBoss * 30 + countMonsters * 6) + "";
+				    SaveLocalGame._goldGame += coutBoss * 30 + countMonsters * 6;
                 }
                 else
                 {
@@ -784,8 +783,8 @@ public class GamePlayManager : MonoBehaviour
                     valueRewards[1].text = randomReward + "";
                     SaveLocalGame._gemGame += randomReward;
 
-                    valueRewards[0].text = ((coutBoss * 40 + countMonsters * 7)) + "";
-				    SaveLocalGame._goldGame += (coutBoss * 40 + countMonsters * 7);
+                    valueRewards[0].text = (coutBoss * 40 + countMonsters * 7) + "";
+				    SaveLocalGame._goldGame += coutBoss * 40 + countMonsters * 7;
                 }
                 Rewards[0].SetActive(true);
             }
@@ -900,10 +899,8 @@ public class GamePlayManager : MonoBehaviour
 
         public void Damage()
         {
-            towerMain.GetComponent<SkeletonAnimation>().state.Complete -=
-            new Spine.AnimationState.CompleteDelegate(CompleteState);
-            towerMain.GetComponent<SkeletonAnimation>().state.Complete +=
-            new Spine.AnimationState.CompleteDelegate(CompleteState);
+            towerMain.GetComponent<SkeletonAnimation>().state.Complete -= CompleteState;
+            towerMain.GetComponent<SkeletonAnimation>().state.Complete += CompleteState;
             towerMain.GetComponent<SkeletonAnimation>().skeleton.SetToSetupPose();
             AudioController.Play("Hurt");
             if (!isGameOver)
@@ -960,8 +957,7 @@ public class GamePlayManager : MonoBehaviour
 
         private void InstanceTimeLabel()
         {
-            GameObject o;
-            o = (GameObject)Instantiate(timeIncreaseObject, timeIncreaseObject.transform.position, timeIncreaseObject.transform.rotation);
+            GameObject o = (GameObject)Instantiate(timeIncreaseObject, timeIncreaseObject.transform.position, timeIncreaseObject.transform.rotation);
             o.GetComponent<TimeIncreament>().time = timeLocal;
             timeCount += timeLocal;
             InCreasing = false;

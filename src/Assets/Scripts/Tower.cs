@@ -1152,8 +1152,6 @@ public class Tower : MonoBehaviour {
 									GameObject arrow = (GameObject)Instantiate (arrowBaiHu, transform.position, 
 							                                    Quaternion.AngleAxis (rotateZ, 
 							                                                    Vector3.forward));
-									Vector3 vect3Bullet = Quaternion.AngleAxis (rotateZ, 
-							                                                    Vector3.forward) * new Vector3 (0, 1f, 1);
 									arrow.GetComponent<Skill> ().mDamage = mAtkPower;
 									arrow.GetComponent<Skill> ().target = target;
 									arrow.GetComponent<Skill> ().isFollow = true;
@@ -1257,8 +1255,6 @@ public class Tower : MonoBehaviour {
 										new Vector3 (transform.position.x, transform.position.y + 30, transform.position.z), Quaternion.AngleAxis (rotateZ, 
 											Vector3.forward));
 								
-												Vector3 vect3Bullet = Quaternion.AngleAxis (rotateZ, 
-				                                    Vector3.forward) * new Vector3 (0, 1, 1);
 												arrow.GetComponent<Skill> ().mDamage = mAtkPower;
 												arrow.GetComponent<Skill> ().target = g;
 												arrow.GetComponent<Skill> ().isFollow = true;
@@ -1297,8 +1293,6 @@ public class Tower : MonoBehaviour {
 									GameObject arrow = (GameObject)Instantiate (arrowBaiHu, 
 																		  new Vector3 (transform.position.x, transform.position.y + 30, transform.position.z), Quaternion.AngleAxis (rotateZ, 
 																					Vector3.forward));
-									Vector3 vect3Bullet = Quaternion.AngleAxis (rotateZ, 
-				                                    Vector3.forward) * new Vector3 (0, 1, 1);
 									arrow.GetComponent<Skill> ().mDamage = mAtkPower;
 									arrow.GetComponent<Skill> ().target = target;
 									arrow.GetComponent<Skill> ().isFollow = true;
@@ -1366,8 +1360,6 @@ public class Tower : MonoBehaviour {
 						GameObject skillHero = (GameObject)Instantiate (effectSkill, new Vector3 (transform.position.x, 
 					                                                                 transform.position.y + 60, transform.position.z), Quaternion.AngleAxis (rotateZ, 
 					                                                                          Vector3.forward));
-						Vector3 vect3Bullet = Quaternion.AngleAxis (rotateZ, 
-				                                            Vector3.forward) * new Vector3 (0, 1, 1);
 						skillHero.GetComponent<Skill> ().target = target;
 						skillHero.GetComponent<Skill> ().isFollow = true;
 						skillHero.GetComponent<Skill> ().mDamage = mAtkPower;
@@ -1424,8 +1416,6 @@ public class Tower : MonoBehaviour {
 									GameObject arrow = (GameObject)Instantiate (arrowBaiHu, 
 																		  new Vector3 (transform.position.x, transform.position.y + 30, transform.position.z), Quaternion.AngleAxis (rotateZ, 
 																					Vector3.forward));
-									Vector3 vect3Bullet = Quaternion.AngleAxis (rotateZ, 
-				                                    Vector3.forward) * new Vector3 (0, 1, 1);
 									arrow.GetComponent<Skill> ().mDamage = mAtkPower;
 									arrow.GetComponent<Skill> ().target = target;
 									arrow.GetComponent<Skill> ().isFollow = true;
@@ -1550,8 +1540,6 @@ public class Tower : MonoBehaviour {
 			GameObject arrow = (GameObject)Instantiate (arrowBaiHu, 
 		new Vector3 (transform.position.x, transform.position.y + Random.Range(0,70), transform.position.z), Quaternion.AngleAxis (rotateZ, 
 			Vector3.forward));
-			Vector3 vect3Bullet = Quaternion.AngleAxis (rotateZ, 
-				Vector3.forward) * new Vector3 (0, 1, 1);
 			arrow.GetComponent<Skill> ().mDamage = mAtkPower;
 			arrow.GetComponent<Skill> ().target = target;
 			arrow.GetComponent<Skill> ().isFollow = true;

@@ -107,20 +107,20 @@ public class TowerManager : MonoBehaviour
                     if (towerPick.GetComponent<Tower>().type != 10)
                     {
 
-                        updatePanel.GetComponent<UpgradePanel>().priceUpgrade = (float.Parse(CSVReader.getPriceHero(towerPick.GetComponent<Tower>().arrHeroes[towerPick.GetComponent<Tower>().type][towerPick.GetComponent<Tower>().currentSkin + 1])));
+                        updatePanel.GetComponent<UpgradePanel>().priceUpgrade = float.Parse(CSVReader.getPriceHero(towerPick.GetComponent<Tower>().arrHeroes[towerPick.GetComponent<Tower>().type][towerPick.GetComponent<Tower>().currentSkin + 1]));
                         updatePanel.GetComponent<UpgradePanel>().priceSell = towerPick.GetComponent<Tower>().sellPrice;
                         updatePanel.GetComponent<UpgradePanel>().isMax = false;
                     }
                     else
                     {
-                        updatePanel.GetComponent<UpgradePanel>().priceUpgrade = (float.Parse(CSVReader.getPriceHero(towerPick.GetComponent<Tower>().arrHeroes[8][0])));
+                        updatePanel.GetComponent<UpgradePanel>().priceUpgrade = float.Parse(CSVReader.getPriceHero(towerPick.GetComponent<Tower>().arrHeroes[8][0]));
                         updatePanel.GetComponent<UpgradePanel>().priceSell = towerPick.GetComponent<Tower>().sellPrice;
                         updatePanel.GetComponent<UpgradePanel>().isMax = false;
                     }
                 }
                 else
                 {
-                    updatePanel.GetComponent<UpgradePanel>().priceSell = (towerPick.GetComponent<Tower>().sellPrice);
+                    updatePanel.GetComponent<UpgradePanel>().priceSell = towerPick.GetComponent<Tower>().sellPrice;
                     updatePanel.GetComponent<tk2dSprite>().scale = new Vector3(gesture.pickedObject.GetComponent<Tower>().atkRange / 150.0f, gesture.pickedObject.GetComponent<Tower>().atkRange / 150.0f, gesture.pickedObject.GetComponent<Tower>().atkRange / 150.0f);
                     updatePanel.GetComponent<UpgradePanel>().isMax = true;
 
@@ -145,7 +145,7 @@ public class TowerManager : MonoBehaviour
         if (towers[0].GetComponent<Tower>().firstPrice <= GamePlayManager.golds)
         {
             AudioController.Play("HeroBuild");
-            GameObject newTower1 = (GameObject)Instantiate(towers[0], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 20, towers[0].transform.position.z + (posBuy.transform.position.y - 20) / 250), towers[0].transform.rotation);
+            Instantiate(towers[0], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 20, towers[0].transform.position.z + (posBuy.transform.position.y - 20) / 250), towers[0].transform.rotation);
             GamePlayManager.golds = GamePlayManager.golds - towers[0].GetComponent<Tower>().firstPrice;
         }
     }
@@ -157,7 +157,7 @@ public class TowerManager : MonoBehaviour
         {
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[1].GetComponent<Tower>().firstPrice;
-            GameObject newTower2 = (GameObject)Instantiate(towers[1], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[1].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[1].transform.rotation);
+            Instantiate(towers[1], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[1].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[1].transform.rotation);
         }
     }
 
@@ -168,7 +168,7 @@ public class TowerManager : MonoBehaviour
         {
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[2].GetComponent<Tower>().firstPrice;
-            GameObject newTower3 = (GameObject)Instantiate(towers[2], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[2].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[2].transform.rotation);
+            Instantiate(towers[2], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[2].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[2].transform.rotation);
         }
     }
 
@@ -180,7 +180,7 @@ public class TowerManager : MonoBehaviour
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[3].GetComponent<Tower>().firstPrice;
 
-            GameObject newTower4 = (GameObject)Instantiate(towers[3], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 13, towers[3].transform.position.z + (posBuy.transform.position.y - 13) / 250), towers[3].transform.rotation);
+            Instantiate(towers[3], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 13, towers[3].transform.position.z + (posBuy.transform.position.y - 13) / 250), towers[3].transform.rotation);
 
 
         }
@@ -194,7 +194,7 @@ public class TowerManager : MonoBehaviour
             AudioController.Play("HeroBuild");
 
             GamePlayManager.golds = GamePlayManager.golds - towers[4].GetComponent<Tower>().firstPrice;
-            GameObject newTower5 = (GameObject)Instantiate(towers[4], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[4].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[4].transform.rotation);
+            Instantiate(towers[4], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[4].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[4].transform.rotation);
         }
     }
 
@@ -205,7 +205,7 @@ public class TowerManager : MonoBehaviour
         {
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[5].GetComponent<Tower>().firstPrice;
-            GameObject newTower6 = (GameObject)Instantiate(towers[5], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 2, towers[5].transform.position.z + (posBuy.transform.position.y - 2) / 250), towers[5].transform.rotation);
+            Instantiate(towers[5], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 2, towers[5].transform.position.z + (posBuy.transform.position.y - 2) / 250), towers[5].transform.rotation);
         }
     }
 
@@ -216,7 +216,7 @@ public class TowerManager : MonoBehaviour
         {
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[6].GetComponent<Tower>().firstPrice;
-            GameObject newTower7 = (GameObject)Instantiate(towers[6], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 32, towers[6].transform.position.z + (posBuy.transform.position.y - 32) / 250), towers[6].transform.rotation);
+            Instantiate(towers[6], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 32, towers[6].transform.position.z + (posBuy.transform.position.y - 32) / 250), towers[6].transform.rotation);
 
 
         }
@@ -229,7 +229,7 @@ public class TowerManager : MonoBehaviour
         {
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[7].GetComponent<Tower>().firstPrice;
-            GameObject newTower8 = (GameObject)Instantiate(towers[7], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[7].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[7].transform.rotation);
+            Instantiate(towers[7], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 30, towers[7].transform.position.z + (posBuy.transform.position.y - 30) / 250), towers[7].transform.rotation);
 
         }
     }
@@ -241,7 +241,7 @@ public class TowerManager : MonoBehaviour
         {
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[8].GetComponent<Tower>().firstPrice;
-            GameObject newTower9 = (GameObject)Instantiate(towers[8], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 22, towers[8].transform.position.z + (posBuy.transform.position.y - 22) / 250), towers[8].transform.rotation);
+            Instantiate(towers[8], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 22, towers[8].transform.position.z + (posBuy.transform.position.y - 22) / 250), towers[8].transform.rotation);
         }
     }
 
@@ -252,7 +252,7 @@ public class TowerManager : MonoBehaviour
         {
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[9].GetComponent<Tower>().firstPrice;
-            GameObject newTower11 = (GameObject)Instantiate(towers[9], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 22, towers[9].transform.position.z + (posBuy.transform.position.y - 22) / 250), towers[9].transform.rotation);
+            Instantiate(towers[9], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 22, towers[9].transform.position.z + (posBuy.transform.position.y - 22) / 250), towers[9].transform.rotation);
 
 
         }
@@ -265,7 +265,7 @@ public class TowerManager : MonoBehaviour
         {
             AudioController.Play("HeroBuild");
             GamePlayManager.golds = GamePlayManager.golds - towers[10].GetComponent<Tower>().firstPrice;
-            GameObject newTower12 = (GameObject)Instantiate(towers[10], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 22, towers[10].transform.position.z + (posBuy.transform.position.y - 22) / 250), towers[10].transform.rotation);
+            Instantiate(towers[10], new Vector3(posBuy.transform.position.x, posBuy.transform.position.y - 22, towers[10].transform.position.z + (posBuy.transform.position.y - 22) / 250), towers[10].transform.rotation);
         }
     }
 
