@@ -1201,9 +1201,9 @@ public class Tower : MonoBehaviour {
 								if(target!=null)
 								{
 									AudioController.Play ("shenniu_attack");
-									GameObject shenn = (GameObject)Instantiate (effect1, transform.position, transform.rotation);
-									shenn.GetComponent<Skill> ().mDamage = mAtkPower * 0.7f;
-									shenn.GetComponent<Skill> ().hasSlow = true;
+									GameObject shenniuAttack = (GameObject)Instantiate (effect1, transform.position, transform.rotation);
+									shenniuAttack.GetComponent<Skill> ().mDamage = mAtkPower * 0.7f;
+									shenniuAttack.GetComponent<Skill> ().hasSlow = true;
 								}
 							}
 						}
@@ -1305,12 +1305,12 @@ public class Tower : MonoBehaviour {
 								if(target!=null)
 								{
 									AudioController.Play ("huonv_skill");
-									GameObject sklillLinH = (GameObject)Instantiate (effectSkill, new Vector3 (target.transform.position.x,
+									GameObject skillLina = (GameObject)Instantiate (effectSkill, new Vector3 (target.transform.position.x,
 				                                                                     target.transform.position.y, -1f), effectSkill.transform.rotation);
-									sklillLinH.GetComponent<Skill> ().mDamage = mAtkPower * skillLocal.mDamagePer;
-									Destroy (sklillLinH, 1.5f);
-									sklillLinH.GetComponent<Skill> ().hasStun = true;
-									sklillLinH.GetComponent<Skill> ().hasBurning = true;
+									skillLina.GetComponent<Skill> ().mDamage = mAtkPower * skillLocal.mDamagePer;
+									Destroy (skillLina, 1.5f);
+									skillLina.GetComponent<Skill> ().hasStun = true;
+									skillLina.GetComponent<Skill> ().hasBurning = true;
 								}
 							}
 						}

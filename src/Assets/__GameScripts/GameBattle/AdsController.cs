@@ -5,7 +5,7 @@ public class AdsController : MonoBehaviour {
 	private const string MY_BANNERS_AD_UNIT_ID = "YOUR_BANNER_AD_UNIT_ID";
 	private const string MY_INTERSTISIALS_AD_UNIT_ID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 		
-	public static GoogleMobileAdBanner banner1;
+	public static GoogleMobileAdBanner banner;
 
 	// Use this for initialization
 	void Start () {
@@ -16,17 +16,17 @@ public class AdsController : MonoBehaviour {
 		CreateBanner();
 	}
 	public static void CreateBanner(){
-		banner1 = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner (TextAnchor.LowerCenter, GADBannerSize.BANNER);
-		banner1.OnLoadedAction = LoadCompelete;
+		banner = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner (TextAnchor.LowerCenter, GADBannerSize.BANNER);
+		banner.OnLoadedAction = LoadCompelete;
 	}
-	public static void LoadCompelete(GoogleMobileAdBanner banner2){
-		banner2.Hide();
+	public static void LoadCompelete(GoogleMobileAdBanner banner){
+		banner.Hide();
 	}
 	public static void DestroyBanner(){
-			banner1.Hide();
+			banner.Hide();
 	}
 	public static void ShowBanner(){
-		banner1.Show();
+		banner.Show();
 	}
 	// Update is called once per frame
 	void Update () {

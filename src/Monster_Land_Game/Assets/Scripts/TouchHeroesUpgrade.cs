@@ -25,10 +25,10 @@ public class TouchHeroesUpgrade : MonoBehaviour {
 	}
 	public void ChangeSkin(){
 		AudioController.Play("ButtonTouchOn");
-		int us = Random.Range(0,arrNameAnim[index].Length);
+		int indexAnim = Random.Range(0,arrNameAnim[index].Length);
 		for(int i = 0; i<arrNameAnim[index].Length; i++){
 			GetComponent<SkeletonAnimation>().skeleton.SetToSetupPose();
-			GetComponent<SkeletonAnimation>().state.SetAnimation(0, arrNameAnim[index][us], true);
+			GetComponent<SkeletonAnimation>().state.SetAnimation(0, arrNameAnim[index][indexAnim], true);
 		
 		}
 	}

@@ -22,11 +22,11 @@ public class LoadingScene : MonoBehaviour
 
     IEnumerator Loading()
     {
-        AsyncOperation async1 = Application.LoadLevelAsync("Menu");
-        while(!async1.isDone )
+        AsyncOperation asyncLoad = Application.LoadLevelAsync("Menu");
+        while(!asyncLoad.isDone )
         {
-            _bar.ClipRect = new Rect(async1.progress - 1.0f, 0.0f, 1.0f, 1.0f);
-            yield return async1.isDone;
+            _bar.ClipRect = new Rect(asyncLoad.progress - 1.0f, 0.0f, 1.0f, 1.0f);
+            yield return asyncLoad.isDone;
         }
 
     }
